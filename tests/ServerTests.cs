@@ -105,4 +105,37 @@ public class ServerTests
 		Assert.False(cs.CheckCredentails(user, "px", "seed"));
 		Assert.False(cs.CheckCredentails(user, "pw", "sx"));
 	}
+	[Fact]
+	public void PagedQuery()
+	{
+		int id = Add("a"), total = 0;
+		Add("b");
+		Add("c");
+		string sql = "select * from wg_deviceinfo where DeviceID>=" + id + " order by DeviceID";
+		DataTable page = cs.Query(sql, 2, 2, ref total).Tables[0];
+		Assert.Equal(3, total);
+		Assert.Equal(1, page.Rows.Count);
+		Assert.Equal("c", page.Rows[0]["DeviceName"]);
+		Assert.Equal(3, cs.GetRecords(1, sql, ref total).Tables[0].Rows.Count);
+	}
+	[Fact]
+	public void PrecisionTime()
+	{
+		Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$", cs.getPreciSionTime());
+	}
+	[Fact]
+	public void SerialNumbers()
+	{
+		string a = "", b = "", c = "";
+		cs.GetLSH("lshDate", 1, 4, ref a);
+		cs.GetLSH("lshPlain", 0, 5, ref a);
+		cs.GetLSH("lshPlain", 0, 5, ref b);
+		Assert.Equal(5, a.Length);
+		Assert.Equal(int.Parse(a) + 1, int.Parse(b));
+		DbHelperMySQL.ExecuteSql("update wg_lsh set LshDate=curdate()-interval 1 day");
+		cs.GetLSH("lshPlain", 0, 5, ref a);
+		cs.GetLSH("lshDate", 1, 4, ref c);
+		Assert.Equal(int.Parse(b) + 1, int.Parse(a));
+		Assert.Equal(DateTime.Now.ToString("yyyyMMdd") + "-0001", c);
+	}
 }

@@ -21,7 +21,7 @@ namespace Server.BLL
         /// Query("select * from tableName")</example>
         public DataSet Query(string querySql, int pageSize, int pageNo, ref int totalNum)
         {
-            return null;
+            return dal.GetRecords(pageSize, pageNo, querySql, ref totalNum);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace Server.BLL
         /// <returns>如果失败返回空字符串</returns>
         public String getPreciSionTime()
         {
-            return "";
+            return dal.getPreciSionTime();
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Server.BLL
         /// </summary>
         public DataSet GetRecords(int pageNo, string querySql, ref int totalNum)
         {
-            return null;
+            return dal.GetRecords(10, pageNo, querySql, ref totalNum);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Server.BLL
         /// </summary>
         public DataSet GetRecords(int pageSize, int pageNo, string querySql, ref int totalNum)
         {
-            return null;
+            return dal.GetRecords(pageSize, pageNo, querySql, ref totalNum);
         }
 
 
@@ -79,6 +79,7 @@ namespace Server.BLL
         /// <param name="lsNumber">计划返回的流水号（这是返回值）</param>
         public void GetLSH(string tableName, int isDate, int lsLength, ref string lsNumber)
         {
+            dal.GetLSH(tableName, isDate, lsLength, ref lsNumber);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace Server.DAL
 	/// </summary>
 	public static class DbHelperMySQL
 	{
-		public static string connectionString = Environment.GetEnvironmentVariable("ConnectionString") ?? "Server=localhost;Database=server;User ID=server;Password=server";
+		static readonly string connectionString = Environment.GetEnvironmentVariable("ConnectionString") ?? "Server=localhost;Database=server;User ID=server;Password=server";
 		static MySqlCommand Command(MySqlConnection conn, string SQLString, MySqlParameter[] cmdParms)
 		{
 			conn.Open();
