@@ -10,10 +10,11 @@ public class ServerTests
 {
 	readonly Server.BLL.DeviceInfo bll = new Server.BLL.DeviceInfo();
 	readonly CommonService cs = new CommonService();
-	int Add(string name)
+	int Add(params string[] names)
 	{
 		int id = bll.GetMaxId();
-		Assert.True(bll.Add(new Server.Model.DeviceInfo { DeviceID = id, DeviceName = name }));
+		for (int i = 0; i < names.Length; i++)
+			Assert.True(bll.Add(new Server.Model.DeviceInfo { DeviceID = id + i, DeviceName = names[i] }));
 		return id;
 	}
 	[Fact]
@@ -38,17 +39,14 @@ public class ServerTests
 	[Fact]
 	public void UpdateFieldByWhere()
 	{
-		int id = Add("a");
-		Add("a");
+		int id = Add("a", "a");
 		Assert.Equal(2, bll.UpdateField("DeviceID>=" + id, "DeviceName='w'"));
 		Assert.Equal(2, bll.GetRecordCount("DeviceName='w' and DeviceID>=" + id));
 	}
 	[Fact]
 	public void Deleting()
 	{
-		int id = Add("a");
-		Add("b");
-		Add("c");
+		int id = Add("a", "b", "c");
 		Assert.True(bll.Delete(id));
 		Assert.False(bll.Delete(id));
 		Assert.True(bll.DeleteList((id + 1) + "," + (id + 2)));
@@ -57,9 +55,7 @@ public class ServerTests
 	[Fact]
 	public void Listing()
 	{
-		int id = Add("z");
-		Add("x");
-		Add("y");
+		int id = Add("z", "x", "y");
 		string where = "DeviceID>=" + id;
 		Assert.Equal(3, bll.GetList(where).Tables[0].Rows.Count);
 		DataTable top = bll.GetList(2, where, "DeviceName").Tables[0];
@@ -71,9 +67,7 @@ public class ServerTests
 	[Fact]
 	public void Paging()
 	{
-		int id = Add("a");
-		Add("b");
-		Add("c");
+		int id = Add("a", "b", "c");
 		DataTable page = bll.GetListByPage("DeviceID>=" + id, "", 2, 3).Tables[0];
 		Assert.Equal(2, page.Rows.Count);
 		Assert.Equal(id + 1, page.Rows[0]["DeviceID"]);
@@ -108,9 +102,7 @@ public class ServerTests
 	[Fact]
 	public void PagedQuery()
 	{
-		int id = Add("a"), total = 0;
-		Add("b");
-		Add("c");
+		int id = Add("a", "b", "c"), total = 0;
 		string sql = "select * from wg_deviceinfo where DeviceID>=" + id + " order by DeviceID";
 		DataTable page = cs.Query(sql, 2, 2, ref total).Tables[0];
 		Assert.Equal(3, total);
