@@ -33,23 +33,28 @@ public class ServerTests
 		Assert.True(bll.Update(new Server.Model.DeviceInfo { DeviceID = id, DeviceName = "b" }));
 		Assert.Equal("b", bll.GetModel(id).DeviceName);
 		Assert.Equal(1, bll.UpdateField(id, "DeviceName='c'"));
-		Assert.Equal("b", bll.GetModel(id).DeviceName);
-		Assert.Equal("c", bll.GetModelList("DeviceID=" + id)[0].DeviceName);
+		Assert.Equal("c", bll.GetModel(id).DeviceName);
 	}
 	[Fact]
 	public void UpdateFieldByWhere()
 	{
 		int id = Add("a", "a");
+		bll.GetModel(id);
 		Assert.Equal(2, bll.UpdateField("DeviceID>=" + id, "DeviceName='w'"));
+		Assert.Equal("w", bll.GetModel(id).DeviceName);
 		Assert.Equal(2, bll.GetRecordCount("DeviceName='w' and DeviceID>=" + id));
 	}
 	[Fact]
 	public void Deleting()
 	{
 		int id = Add("a", "b", "c");
+		bll.GetModel(id);
+		bll.GetModel(id + 2);
 		Assert.True(bll.Delete(id));
+		Assert.Null(bll.GetModel(id));
 		Assert.False(bll.Delete(id));
 		Assert.True(bll.DeleteList((id + 1) + "," + (id + 2)));
+		Assert.Null(bll.GetModel(id + 2));
 		Assert.Equal(0, bll.GetRecordCount("DeviceID>=" + id));
 	}
 	[Fact]

@@ -58,7 +58,9 @@ namespace Server.BLL
 		/// </summary>
         public int UpdateField(int DeviceID, string strSetValue)
 		{
-            return dal.UpdateField(DeviceID,strSetValue);
+            int n = dal.UpdateField(DeviceID,strSetValue);
+            Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + DeviceID);
+            return n;
 		}
 
 		/// <summary>
@@ -66,14 +68,19 @@ namespace Server.BLL
 		/// </summary>
 		public bool Delete(int DeviceID)
 		{
-			return dal.Delete(DeviceID);
+			bool t = dal.Delete(DeviceID);
+			Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + DeviceID);
+			return t;
 		}
 		/// <summary>
 		/// 批量删除数据
 		/// </summary>
 		public bool DeleteList(string DeviceIDlist )
 		{
-			return dal.DeleteList(DeviceIDlist );
+			bool t = dal.DeleteList(DeviceIDlist );
+			foreach (string id in DeviceIDlist.Split(','))
+				Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + id.Trim());
+			return t;
 		}
 
 		/// <summary>
@@ -177,7 +184,11 @@ namespace Server.BLL
 		}
 		public int UpdateField(string strWhere, string strSetValue)
 		{
-			return dal.UpdateField(strWhere, strSetValue);
+			DataTable dt = dal.GetList(strWhere).Tables[0];
+			int n = dal.UpdateField(strWhere, strSetValue);
+			foreach (DataRow r in dt.Rows)
+				Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + r["DeviceID"]);
+			return n;
 		}
 
 		#endregion  BasicMethod

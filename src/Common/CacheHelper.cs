@@ -15,5 +15,9 @@ namespace Msg.Common
 		{
 			MemoryCache.Default.Set(key, obj, DateTimeOffset.Now.AddMinutes(minutes));
 		}
+		public static void Remove(string key)
+		{
+			MemoryCache.Default.Remove(key);
+		}
 	}
 }
