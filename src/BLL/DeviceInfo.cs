@@ -124,9 +124,9 @@ namespace Server.BLL
 		/// <summary>
 		/// 获得前几行数据
 		/// </summary>
-		public DataSet GetList(int Top,string strWhere,string filedOrder)
+		public DataSet GetList(int Top,string strWhere,string fieldOrder)
 		{
-			return dal.GetList(Top,strWhere,filedOrder);
+			return dal.GetList(Top,strWhere,fieldOrder);
 		}
 		/// <summary>
 		/// 获得数据列表

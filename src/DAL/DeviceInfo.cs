@@ -57,9 +57,9 @@ namespace Server.DAL
 		{
 			return GetList(0, strWhere, "");
 		}
-		public DataSet GetList(int Top, string strWhere, string filedOrder)
+		public DataSet GetList(int Top, string strWhere, string fieldOrder)
 		{
-			return DbHelperMySQL.Query("select * from wg_deviceinfo" + Clause(" where ", strWhere) + Clause(" order by ", filedOrder) + (Top > 0 ? " limit " + Top : ""));
+			return DbHelperMySQL.Query("select * from wg_deviceinfo" + Clause(" where ", strWhere) + Clause(" order by ", fieldOrder) + (Top > 0 ? " limit " + Top : ""));
 		}
 		public int GetRecordCount(string strWhere)
 		{
