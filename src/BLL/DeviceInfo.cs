@@ -59,7 +59,7 @@ namespace Server.BLL
         public int UpdateField(int DeviceID, string strSetValue)
 		{
             int n = dal.UpdateField(DeviceID,strSetValue);
-            Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + DeviceID);
+            RemoveCache(DeviceID);
             return n;
 		}
 
@@ -69,7 +69,7 @@ namespace Server.BLL
 		public bool Delete(int DeviceID)
 		{
 			bool t = dal.Delete(DeviceID);
-			Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + DeviceID);
+			RemoveCache(DeviceID);
 			return t;
 		}
 		/// <summary>
@@ -79,7 +79,7 @@ namespace Server.BLL
 		{
 			bool t = dal.DeleteList(DeviceIDlist );
 			foreach (string id in DeviceIDlist.Split(','))
-				Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + id.Trim());
+				RemoveCache(id.Trim());
 			return t;
 		}
 
@@ -187,8 +187,12 @@ namespace Server.BLL
 			DataTable dt = dal.GetList(strWhere).Tables[0];
 			int n = dal.UpdateField(strWhere, strSetValue);
 			foreach (DataRow r in dt.Rows)
-				Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + r["DeviceID"]);
+				RemoveCache(r["DeviceID"]);
 			return n;
+		}
+		private void RemoveCache(object DeviceID)
+		{
+			Msg.Common.CacheHelper.Remove("wg_deviceinfo-" + DeviceID);
 		}
 
 		#endregion  BasicMethod
